@@ -20,7 +20,6 @@ namespace UnityEngine
 		static HashSet<MonoBehaviour> awoken = new HashSet<MonoBehaviour>(), started = new HashSet<MonoBehaviour>();
 		static List<Routine> routines = new List<Routine>();
 		static List<Repeat> repeats = new List<Repeat>();
-		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		/// <summary>One frame: time, Start, FixedUpdate and physics (unless frozen), Update, invokes, coroutines, then a scene load.</summary>
@@ -34,7 +33,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 			{
 				Each("FixedUpdate");
-				Physics.Step(touching);
+				Physics.Step();
 			}
 			Each("Update");
 			foreach (Repeat r in repeats.ToList())
@@ -70,7 +69,7 @@ namespace UnityEngine
 			started.Clear();
 			routines.Clear();
 			repeats.Clear();
-			touching.Clear();
+			Physics.touching.Clear();
 			frameCount = 0;
 			pendingScene = null;
 			Time.time = 0;

@@ -52,6 +52,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		/// <summary>The pairs of boxes that overlapped after the last step.</summary>
+		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
 		/// <summary>The nearest active box that the ray hits.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
@@ -82,7 +85,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Moves each Rigidbody by its velocity, then sends OnTriggerEnter to both sides of each pair of boxes that begin to overlap.</summary>
-		internal static void Step(HashSet<(Collider, Collider)> touching)
+		internal static void Step()
 		{
 			foreach (Rigidbody body in Engine.Live<Rigidbody>())
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
