@@ -22,8 +22,8 @@ public class AudioManager : MonoBehaviour
 	private Image musicImageChange;
 
 	/// <summary>
-	/// Static, so it survives scene loads; only the first instance keeps its object alive and picks
-	/// a clip.
+	/// Static, so it survives scene loads: whether the shared source plays. Only the first instance,
+	/// while no source is shared yet, keeps its object alive and picks a clip.
 	/// </summary>
 	private static bool AudioBegin = false;
 
@@ -32,7 +32,7 @@ public class AudioManager : MonoBehaviour
 		btnImageChange = myBtn.GetComponent<Image>();
 		musicImageChange = myMusic.GetComponent<Image>();
 
-		if (!AudioBegin)
+		if (audioSource == null)
 		{
 			DontDestroyOnLoad(gameObject);
 			// first, grab a reference to it so you can use it later

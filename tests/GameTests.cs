@@ -26,6 +26,7 @@ public class GameTests
 	{
 		Engine.Reset();
 		typeof(AudioManager).GetField("AudioBegin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(AudioManager).GetField("audioSource", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Program.Start(scene);
 	}
 
@@ -162,6 +163,8 @@ public class GameTests
 		Assert.Contains("playing: ", Do("tap Sound", "tap Music"));
 		Assert.Equal("isOn", Art("Sound"));
 		Assert.Equal("mIsOn", Art("Music"));
+		Do("tap Sound", "tap Play", "back", "tap Menu", "tap Play");
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<AudioManager>());
 	}
 
 	[Fact]
