@@ -97,6 +97,7 @@ public class SwipeTut : MonoBehaviour
         float z = NormalFloats(Mathf.Round(target.transform.localEulerAngles.z));
 
         Quaternion endRotation = Quaternion.Euler(new Vector3(x, y, z));
+        target.transform.localRotation = endRotation;
         
 
         canSwipe = true;
