@@ -39,9 +39,9 @@ public class AudioManager : MonoBehaviour
 			audioSource = myAudio.GetComponent<AudioSource>();
 
 			// Gives 0 to 99, so each clip is picked half the time.
-			int casdaqwd = Random.Range(0, 100);
+			int roll = Random.Range(0, 100);
 
-			if (casdaqwd >= 0 && casdaqwd <= 49)
+			if (roll >= 0 && roll <= 49)
 			{
 				// you can set its clip etc
 				audioSource.clip = first;

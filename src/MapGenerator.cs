@@ -27,7 +27,7 @@ public class MapGenerator : MonoBehaviour
 	private int beg;
 	private int end = 211;
 	private int obstCnt = 1;
-	private Quaternion asdquat = Quaternion.identity;
+	private Quaternion groundRotation = Quaternion.identity;
 
      void Start()
     {
@@ -35,7 +35,7 @@ public class MapGenerator : MonoBehaviour
 		if (useMoreGrounds)
 		{
 			spawnHere = new Vector3(0, height, 0);
-			asdquat.w = 90;
+			groundRotation.w = 90;
 		}
         else
         {

@@ -11,7 +11,7 @@ public class PlayerCollision : MonoBehaviour //collisions with the buildings
     private Swipe swipescr;
     public GameObject panel;
     public Text PanelScore, PanelCoins, Score, Coins, Counter;
-    int holder;
+    int wallet;
 
     public DoubleCoinsOneLifeAd dcol;
     
@@ -29,17 +29,17 @@ public class PlayerCollision : MonoBehaviour //collisions with the buildings
         if (collision.gameObject.tag == "Collectable")
         {
             // The on-screen "Coins" label holds the run's count and must parse as an integer.
-            Text temp = GameObject.Find("Coins").GetComponent<Text>();
-            int tempint = int.Parse(temp.text);
-            tempint += 1;
+            Text coinsLabel = GameObject.Find("Coins").GetComponent<Text>();
+            int coinCount = int.Parse(coinsLabel.text);
+            coinCount += 1;
 
             // Each coin also adds 1 to the persistent shop wallet immediately, so coins survive a
             // crash.
-            holder = PlayerPrefs.GetInt("ScoreToMoney");
-            holder += 1;
-            PlayerPrefs.SetInt("ScoreToMoney", holder);
+            wallet = PlayerPrefs.GetInt("ScoreToMoney");
+            wallet += 1;
+            PlayerPrefs.SetInt("ScoreToMoney", wallet);
             
-            temp.text = tempint.ToString();
+            coinsLabel.text = coinCount.ToString();
             Destroy(collision.gameObject);
         }
         else

@@ -10,7 +10,7 @@ public class RewardedVideoAd : MonoBehaviour
     public Sprite locked;
     public Sprite unlocked;
 
-    private Image rusureImg;
+    private Image addBtnImage;
    
 
     public Text money;
@@ -22,7 +22,7 @@ public class RewardedVideoAd : MonoBehaviour
 
     void Awake()
     {
-        rusureImg = addBtn.GetComponent<Image>();
+        addBtnImage = addBtn.GetComponent<Image>();
 
         // Until the first ad is requested, the unlock time is reset to now, so the button starts
         // unlocked.
@@ -42,12 +42,12 @@ public class RewardedVideoAd : MonoBehaviour
 
         if (System.Convert.ToDateTime(currDate) < System.Convert.ToDateTime(PlayerPrefs.GetString("plus121")))
         {
-            rusureImg.sprite = locked;
+            addBtnImage.sprite = locked;
             addBtn.GetComponent<Button>().interactable = false;
         }
         else
         {
-            rusureImg.sprite = unlocked;
+            addBtnImage.sprite = unlocked;
             addBtn.GetComponent<Button>().interactable = true;
         }
     }

@@ -148,9 +148,9 @@ public class Swipe : MonoBehaviour
     /// </summary>
     private void SetHitName()
     {
-        Ray mousePos = Camera.main.ScreenPointToRay(startTouch);
+        Ray ray = Camera.main.ScreenPointToRay(startTouch);
         RaycastHit hit = new RaycastHit();
-        if (Physics.Raycast(mousePos, out hit))
+        if (Physics.Raycast(ray, out hit))
         {
             {
                 Debug.Log(hit.transform.name);
