@@ -75,11 +75,11 @@ public class MapGenerator : MonoBehaviour
 		if (useMoreGrounds)
 		{
 			
-			GameObject spawnedPrefab = Instantiate(grounds[Random.Range(0, grounds.Length)], spawnHere, Quaternion.identity);
+			Instantiate(grounds[Random.Range(0, grounds.Length)], spawnHere, Quaternion.identity);
 		}
         else
         {
-			GameObject spawnedPrefab = Instantiate(prefab, spawnHere, Quaternion.identity);
+			Instantiate(prefab, spawnHere, Quaternion.identity);
 		}
 
 		

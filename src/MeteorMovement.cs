@@ -13,9 +13,6 @@ public class MeteorMovement : MonoBehaviour {
 	
     void RotateSlide()
     {
-        float step = UnityEngine.Random.Range(0.001f, 0.01f);
-        Quaternion targetRotation = Quaternion.Euler(tr.transform.rotation.eulerAngles);
-
         // Moves at most 1 unit per frame, so speed depends on frame rate; it stops on reaching tr.
         gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, tr.transform.position, 1f);
 

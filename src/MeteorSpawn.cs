@@ -38,6 +38,6 @@ public class MeteorSpawn : MonoBehaviour
     
         else if(cnt == 1)
             pos = new Vector3(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(10, 20), zax);
-        GameObject fmeteor = Instantiate(meteor, pos, rot);
+        Instantiate(meteor, pos, rot);
     }
 }

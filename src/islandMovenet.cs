@@ -35,9 +35,6 @@ public class islandMovenet : MonoBehaviour {
 
     void RotateSlide()
     {
-        float speed = Random.Range(0.001f, 0.01f);
-        Quaternion myrot = Quaternion.Euler(tr.transform.rotation.eulerAngles);
-        
         // Moves up to 0.5 units per frame toward tr, so the speed depends on frame rate.
         gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, tr.transform.position, 0.5f);
         gameObject.transform.Rotate(new Vector3(x, y, z) * Time.deltaTime * by);

@@ -53,6 +53,6 @@ public class islandSpawner : MonoBehaviour
 
         }
 
-        GameObject spawnedMeteor = Instantiate(meteor, pos, rot) as GameObject;
+        Instantiate(meteor, pos, rot);
     }
 }
