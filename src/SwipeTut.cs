@@ -78,13 +78,13 @@ public class SwipeTut : MonoBehaviour
             pointAround = target.transform.position;
 
             // The last step applies just the remainder, so the turn totals exactly 90 degrees.
-            if (sum + rotateThrough <= 90)
+            if (sum + rotateThrough <= rollAngle)
             {
                 target.transform.RotateAround(pointAround, rollAxis, rotateThrough);
             }
             else
             {
-                rotateThrough = 90 - sum;
+                rotateThrough = rollAngle - sum;
                 target.transform.RotateAround(pointAround, rollAxis, rotateThrough);
                 break;
             }
